@@ -126,6 +126,7 @@ public class PauseMenu : MonoBehaviour
         Time.timeScale = 1f;
         GameIsPaused = false;
         GameObject.Find("scoretrackerUI").GetComponent<Scorescript>().ResetScore();
+        GameObject.Find("GameManager").GetComponent<GameManager>().resetme();
         if (PlayerPrefs.GetString("DIFF") != "EASYMODE")
         {
             GameObject.Find("movestrackerUI").GetComponent<Movesscript>().ResetMoves();
