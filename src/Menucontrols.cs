@@ -103,26 +103,26 @@ public class Menucontrols : MonoBehaviour
     {
         // The int Range excludes 4, giving 0 to 3. Values 0 and 3 show an interstitial before
         // restarting and 1 and 2 restart directly, so an ad shows half the time.
-        int mightaswell = UnityEngine.Random.Range(0, 4);
-        if (mightaswell == 0)
+        int roll = UnityEngine.Random.Range(0, 4);
+        if (roll == 0)
         {
             InterstitialAd();
             Debug.Log("ONE IS SELECTED");
 
         }
-        else if (mightaswell == 1)
+        else if (roll == 1)
         {
             Restart();
             Debug.Log("TWO IS SELECTED");
 
         }
-        else if (mightaswell == 2)
+        else if (roll == 2)
         {
             Restart();
             Debug.Log("THREE IS SELECTED");
 
         }
-        else if (mightaswell == 3)
+        else if (roll == 3)
         {
             InterstitialAd();
             Debug.Log("FOUR IS SELECTED");

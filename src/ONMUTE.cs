@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 public class ONMUTE : MonoBehaviour
 {
-    private UnityEngine.UI.Image image;
+    private Image image;
     public Sprite ON;
     public Sprite OFF;
 

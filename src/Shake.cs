@@ -16,9 +16,9 @@ public class Shake : MonoBehaviour
     public void CamShake()
     {
         // The int Range excludes 3, so 0, 1 and 2 are equally likely.
-        int lbh = UnityEngine.Random.Range(0, 3);
+        int shakeSet = Random.Range(0, 3);
 
-        if (lbh == 0)
+        if (shakeSet == 0)
         {
             camAnim.SetTrigger("shake");
             // Both BOUN animators get the same "SHAKE" trigger in every set.
@@ -30,7 +30,7 @@ public class Shake : MonoBehaviour
             sake4scoreAnim.SetTrigger("sake4score1");
 
         }
-        else if (lbh == 1)
+        else if (shakeSet == 1)
         {
             camAnim.SetTrigger("shakeCam1");
             UIAnim.SetTrigger("shakeUI3");
@@ -41,7 +41,7 @@ public class Shake : MonoBehaviour
             sake4scoreAnim.SetTrigger("sake4score2");
 
         }
-        else if (lbh == 2)
+        else if (shakeSet == 2)
         {
             camAnim.SetTrigger("shakeCam2");
             UIAnim.SetTrigger("shakeUI4");

@@ -22,24 +22,24 @@ public class Timer : MonoBehaviour
     /// <summary>
     /// Start overwrites this when Timer is 0, 1 or 2. Any other value keeps 2 seconds.
     /// </summary>
-    private int countertimeratstartvalue = 2;
+    private int secondsLeft = 2;
     private bool timerFinished;
 
     private void Start()
     {
         if (PlayerPrefs.GetInt("Timer") == 1)
         {
-            countertimeratstartvalue = 100;
+            secondsLeft = 100;
             Debug.Log("HARDTIMR");
         }
         else if(PlayerPrefs.GetInt("Timer") == 0)
         {
-            countertimeratstartvalue = 160;
+            secondsLeft = 160;
             Debug.Log("NORTIMR");
         }
         else if(PlayerPrefs.GetInt("Timer") == 2)
         {
-            countertimeratstartvalue = 180;
+            secondsLeft = 180;
             Debug.Log("EASYTIMR");
         }
         countDownTimer();
@@ -71,13 +71,13 @@ public class Timer : MonoBehaviour
         }
         else
         {
-            if (countertimeratstartvalue > 0)
+            if (secondsLeft > 0)
             {
                 // The value is shown before it is decremented: 160 shows 02:40, and the last
                 // number shown before 00:00 is 00:01.
-                TimeSpan timespan = TimeSpan.FromSeconds(countertimeratstartvalue);
+                TimeSpan timespan = TimeSpan.FromSeconds(secondsLeft);
                 timerUI.text = timespan.Minutes.ToString("00") + ":" + timespan.Seconds.ToString("00");
-                countertimeratstartvalue--;
+                secondsLeft--;
                 Invoke("countDownTimer", 1.00f);
             }
             else
@@ -91,62 +91,62 @@ public class Timer : MonoBehaviour
         }
         // These checks run after the decrement. So the text turns red at 00:11, colours alternate
         // each second, and 00:06 plays the first sound.
-        if (countertimeratstartvalue == 10)
+        if (secondsLeft == 10)
         {
             RED();
         }
-        if (countertimeratstartvalue == 9)
+        if (secondsLeft == 9)
         {
             WHITE();
         }
 
-        if (countertimeratstartvalue == 8)
+        if (secondsLeft == 8)
         {
             RED();
         }
-        if (countertimeratstartvalue == 7)
+        if (secondsLeft == 7)
         {
             WHITE();
         }
-        if (countertimeratstartvalue == 6)
+        if (secondsLeft == 6)
         {
             RED();
         }
-        if (countertimeratstartvalue == 5)
+        if (secondsLeft == 5)
         {
             audioSourc6e.Play();
             WHITE();
         }
-        if (countertimeratstartvalue == 4)
+        if (secondsLeft == 4)
         {
             audioSourc5e.Play();
             RED();
 
         }
-        if (countertimeratstartvalue == 3)
+        if (secondsLeft == 3)
         {
             audioSourc4e.Play();
             WHITE();
 
         }
-        if (countertimeratstartvalue == 2)
+        if (secondsLeft == 2)
         {
             audioSourc3e.Play();
             RED();
 
         }
-        if (countertimeratstartvalue == 1)
+        if (secondsLeft == 1)
         {
             audioSourc2e.Play();
             WHITE();
         }
 
         // These zero checks fire on the 00:01 tick and again on the final tick.
-        if (countertimeratstartvalue == 0)
+        if (secondsLeft == 0)
         {
             callMeIfUNeedMe();
         }
-        if (countertimeratstartvalue == 0)
+        if (secondsLeft == 0)
         {
             RED();
         }
@@ -177,7 +177,7 @@ public class Timer : MonoBehaviour
     public void TimerCont()
     {
         WHITE();
-        countertimeratstartvalue = 45;
+        secondsLeft = 45;
         timerFinished = false;
         countDownTimer();
     }
@@ -208,15 +208,15 @@ public class Timer : MonoBehaviour
     /// </summary>
     public void EASYM()
     {
-        countertimeratstartvalue = 180;
+        secondsLeft = 180;
     }
     public void Normal()
     {
-        countertimeratstartvalue = 160;
+        secondsLeft = 160;
     }
     public void HARD()
     {
-        countertimeratstartvalue = 100;
+        secondsLeft = 100;
     }
 
 }
