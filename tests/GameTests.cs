@@ -15,7 +15,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G1_AHitScoresAndAMissCostsAMove()
+    public void AHitScoresAndAMissCostsAMove()
     {
         Round();
         Do("click PI1");
@@ -32,7 +32,7 @@ public class GameTests
     [Theory]
     [InlineData("Hard", "15", "PLUS2(Clone)")]
     [InlineData("Easy", "0", null)]
-    public void G1_TheMoveBonusFollowsTheDifficulty(string difficulty, string moves, string popup)
+    public void TheMoveBonusFollowsTheDifficulty(string difficulty, string moves, string popup)
     {
         Round(difficulty);
         Do("click YE2");
@@ -42,7 +42,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G2_TwelveHitsWinTheRoundInGold()
+    public void TwelveHitsWinTheRoundInGold()
     {
         Round(l: "CH");
         foreach (var ball in new[] { "PI1", "PU1", "YE1", "GR1", "BL1", "PI2", "PU2", "YE2", "GR2", "BL2", "PI3", "PU3" })
@@ -58,7 +58,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G3_RunningOutOfMovesLosesInRed()
+    public void RunningOutOfMovesLosesInRed()
     {
         Lose();
         Assert.True(Visible("LoseText") && Visible("TryAgain") && Visible("Ads"));
@@ -69,7 +69,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G4_TheCountdownEndsInALoss()
+    public void TheCountdownEndsInALoss()
     {
         Round("Hard", "CH");
         Do("wait 3");
@@ -96,7 +96,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G5_EachHitFiresOneWholeShakeSet()
+    public void EachHitFiresOneWholeShakeSet()
     {
         Round();
         foreach (var (seed, set) in new[] { (1, 1), (5, 2), (0, 3) })
@@ -111,7 +111,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G6_BallsBounceOffTheWallsNeverSlowerThanTheFloor()
+    public void BallsBounceOffTheWallsNeverSlowerThanTheFloor()
     {
         Round();
         var fast = Get<Rigidbody2D>("BL3");
@@ -127,7 +127,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G7_PauseStopsTheGameAndOffersItsPanels()
+    public void PauseStopsTheGameAndOffersItsPanels()
     {
         Round(l: "CH");
         Do("click PI1", "key Escape");
@@ -160,7 +160,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G7_ARoundLeftForTheMenuIsOverAndTheNextOneCounts()
+    public void ARoundLeftForTheMenuIsOverAndTheNextOneCounts()
     {
         Lose();
         Do("press PauseButton", "press Menu", "press Start", "tap");
@@ -168,7 +168,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G8_AVideoRevivesALostRound()
+    public void AVideoRevivesALostRound()
     {
         Lose();
         Do("wait 2", "press Ads");
@@ -185,7 +185,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G9_RestartsReloadTheRoundReset()
+    public void RestartsReloadTheRoundReset()
     {
         Lose("CH");
         Random.InitState(3);

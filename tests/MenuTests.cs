@@ -9,7 +9,7 @@ using static Play;
 public class MenuTests
 {
     [Fact]
-    public void M1_LanguageChoiceOpensItsMenuAndIsKeptOnceHelpIsSeen()
+    public void LanguageChoiceOpensItsMenuAndIsKeptOnceHelpIsSeen()
     {
         Launch();
         Assert.True(Visible("Eng") && Visible("Chn"));
@@ -48,7 +48,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M2_OptionsCreditsBackAndQuit()
+    public void OptionsCreditsBackAndQuit()
     {
         Launch();
         Do("press Eng", "press Options");
@@ -64,7 +64,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M3_FirstStartStepsThroughHelpThenLoadsTheGame()
+    public void FirstStartStepsThroughHelpThenLoadsTheGame()
     {
         Launch();
         Do("press Eng", "press Start");
@@ -91,7 +91,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M3_AfterHelpIsSeenStartPlaysAndHelpReturnsToTheMenu()
+    public void AfterHelpIsSeenStartPlaysAndHelpReturnsToTheMenu()
     {
         Round(l: "CH");
         Assert.True(Visible("GameManager"));
@@ -106,7 +106,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M4_DifficultyButtonsStoreTheKeysAndTheSpriteFollows()
+    public void DifficultyButtonsStoreTheKeysAndTheSpriteFollows()
     {
         Launch();
         Do("press Eng", "press Options");
@@ -126,7 +126,7 @@ public class MenuTests
     [InlineData("Easy", "03:00", null, 6)]
     [InlineData("Normal", "02:40", "30", 12)]
     [InlineData("Hard", "01:40", "14", 12)]
-    public void M4_SetDiffAppliesTheDifficultyInTheGame(string difficulty, string time, string moves, int winAt)
+    public void SetDiffAppliesTheDifficultyInTheGame(string difficulty, string time, string moves, int winAt)
     {
         Round(difficulty);
         Assert.Equal(time, Label("UItimer"));
@@ -140,7 +140,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M5_MusicPlaysOnceAcrossScenesAndTheMuteIsSaved()
+    public void MusicPlaysOnceAcrossScenesAndTheMuteIsSaved()
     {
         Launch();
         var music = Get<AudioSource>("BG Music");
@@ -168,7 +168,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M6_VolumeSetsTheMixerAndIsShownAgain()
+    public void VolumeSetsTheMixerAndIsShownAgain()
     {
         Launch();
         Do("press Eng", "press Options", "slide Volume 0.5");
@@ -188,7 +188,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M7_MenuButtonsAndPressesClick()
+    public void MenuButtonsAndPressesClick()
     {
         Launch();
         Do("press Eng", "press Credits", "press CreditsBack", "press Options", "press OptionsBack");

@@ -6,7 +6,7 @@ using static Play;
 public class SdkTests
 {
     [Fact]
-    public void A1_TheKeptADManagerShowsAdsAndQuitsWithoutAnSDKExit()
+    public void TheKeptADManagerShowsAdsAndQuitsWithoutAnSDKExit()
     {
         Launch();
         Assert.True(Logged("Ads is enabled"));
@@ -17,7 +17,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void A1_AnSDKThatAsksForItsOwnExitGetsIt()
+    public void AnSDKThatAsksForItsOwnExitGetsIt()
     {
         Launch();
         ApptuttiSDK.GetInstance().sdkExit = true;
@@ -27,7 +27,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void A2_ADManager2ShowsTheBannerAfterInitAndOnlyLogsItsExit()
+    public void ADManager2ShowsTheBannerAfterInitAndOnlyLogsItsExit()
     {
         Launch(2);
         Assert.True(Logged("BannerAd"));
@@ -37,7 +37,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void A3_UnpaidPurchasesDeliverNothingAndTheVideoPaysTenGolds()
+    public void UnpaidPurchasesDeliverNothingAndTheVideoPaysTenGolds()
     {
         PlayerPrefs.DeleteAll();
         PlayerPrefs.SetInt("Golds", 50);
@@ -55,7 +55,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void A3_PaidAndOwnedPurchasesAreConsumedThenDelivered()
+    public void PaidAndOwnedPurchasesAreConsumedThenDelivered()
     {
         PlayerPrefs.DeleteAll();
         PlayerPrefs.SetInt("Golds", 50);
@@ -74,7 +74,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void A3_WithAdsOffTheInterstitialAndVideoButtonsHide()
+    public void WithAdsOffTheInterstitialAndVideoButtonsHide()
     {
         Launch(2);
         ApptuttiSDK.GetInstance().adsEnabled = false;
@@ -84,7 +84,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void A4_TheExtraBridgeReachesJavaAndTheListenerAnswers()
+    public void TheExtraBridgeReachesJavaAndTheListenerAnswers()
     {
         Launch();
         ApptuttiExtra.Extra_Method_One();
